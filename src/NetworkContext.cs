@@ -1,0 +1,9 @@
+/// <summary>
+/// Values are explicit; renumbering changes the meaning of any stored integer.
+/// </summary>
+public enum NetworkContext
+{
+    Dev = 0,
+    Prod = 1,
+    Demo = 2
+}

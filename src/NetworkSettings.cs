@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class NetworkSettings : MonoBehaviour
+{
+    [Header("Settings")]
+    public NetworkContext context;
+    public string ip;
+
+    public static NetworkSettings instance { get; private set; }
+
+    public void Awake() {
+        instance = this;
+        if (context == NetworkContext.QA) {
+            ip = "203.0.113.10"; 
+        } else if (context == NetworkContext.Prod) {
+            ip = "203.0.113.10";
+        }
+        else if (context == NetworkContext.Demo) {
+            ip = "203.0.113.20";
+        }
+    }
+}
