@@ -5,5 +5,6 @@ public enum NetworkContext
 {
     Dev = 0,
     Prod = 1,
-    Demo = 2
+    Demo = 2,
+    QA = 3
 }

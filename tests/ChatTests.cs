@@ -1,0 +1,56 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ChatTests
+{
+    [Fact]
+    public void UserPicksANameChatsAndQuits() {
+        Program.Load(NetworkContext.Dev);
+        Assert.Null(GameObject.Find("Connecting Bar"));
+
+        Program.Type("");
+        Assert.False(Program.title.submitButton.interactable);
+        Assert.True(Program.title.gameObject.activeInHierarchy);
+        Program.Type("alice");
+        Program.Type("hi <b>");
+        Program.Type("");
+        Program.Type("again");
+
+        Assert.Equal("Welcome, alice.", Program.title.usernameQuestion.text);
+        ChatViewController[] entries = GameObject.FindObjectsOfType<ChatViewController>();
+        Assert.Equal(new[] { "<b>alice:</b> hi <noparse><</noparse>b>", "<b>alice:</b> again" }, entries.Select(e => e.text.text));
+        Assert.Equal(Program.title.user.color, entries[0].userImage.color);
+        Assert.Equal("", Program.title.hyperChat.inputField.text);
+        UserListController userList = GameObject.FindObjectsOfType<UserListController>()[0];
+        Assert.Equal("MEMBERS (1)", userList.userCounter.text);
+        Assert.Equal("alice", userList.usernameList.Single().text);
+
+        Application.Quit();
+        Program.Frames();
+        Assert.Equal("MEMBERS (0)", userList.userCounter.text);
+        Assert.Empty(userList.usernameList);
+        Assert.Null(GameObject.Find("Username Entry(Clone)"));
+    }
+
+    [Fact]
+    public void TimerFollowsTime() {
+        Time.time = 10;
+        Timer timer = new Timer(2);
+        Time.time = 11;
+        Assert.Equal(0.5f, timer.GetPercentComplete());
+        Assert.False(timer.IsFinished());
+        Time.time = 12.5f;
+        Assert.True(timer.IsFinished());
+    }
+
+    [Fact]
+    public void FixedTimeCheckInOnceItsSecondsHavePassed() {
+        FixedTimeCheckIn checkIn = new FixedTimeCheckIn();
+        Assert.False(checkIn.ShouldCheckIn());
+        checkIn.lastCheckIn = checkIn.lastCheckIn.AddSeconds(-2);
+        Assert.True(checkIn.ShouldCheckIn());
+        checkIn.Reset();
+        Assert.False(checkIn.ShouldCheckIn());
+    }
+}
