@@ -16,6 +16,7 @@ public class TitleController : MonoBehaviour
     // Setup with references, and start connecting to server.
     void Start() {
         submitButton.interactable = false; 
+        network.networkAddress = NetworkSettings.instance.ip;
         network.StartClient();
     }
 

@@ -34,6 +34,25 @@ public class ChatTests
     }
 
     [Fact]
+    public void EachContextGivesItsAddress() {
+        NetworkSettings settings = new GameObject("NetworkSettings", typeof(NetworkSettings)).GetComponent<NetworkSettings>();
+        settings.ip = "localhost";
+        foreach ((NetworkContext context, string ip) in new[] { (NetworkContext.Dev, "localhost"), (NetworkContext.QA, "203.0.113.10"), (NetworkContext.Prod, "203.0.113.10"), (NetworkContext.Demo, "203.0.113.20") }) {
+            settings.context = context;
+            settings.Awake();
+            Assert.Equal(ip, settings.ip);
+        }
+    }
+
+    [Theory]
+    [InlineData(NetworkContext.Prod, 0)]
+    [InlineData(NetworkContext.Dev, 1)]
+    public void ClientConnectsOnlyToTheServerHere(NetworkContext context, int players) {
+        Program.Load(context);
+        Assert.Equal(players, GameObject.FindObjectsOfType<Player>().Length);
+    }
+
+    [Fact]
     public void TimerFollowsTime() {
         Time.time = 10;
         Timer timer = new Timer(2);
