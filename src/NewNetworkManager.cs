@@ -112,6 +112,16 @@ public class NewNetworkManager : NetworkManager
     }
 
     void RegisterHandlers() {
+        NetworkServer.RegisterHandler<Messager.UserLoginMessage>(OnUserLogin);
+        NetworkServer.RegisterHandler<Messager.ChatEntryMessage>(OnChatEntry);
         Debug.Log("Registered Message Handlers on Server"); 
+    }
+
+    void OnUserLogin(NetworkConnection conn, Messager.UserLoginMessage message) {
+        conn.identity.GetComponent<Player>().user = message.user;
+    }
+
+    void OnChatEntry(NetworkConnection conn, Messager.ChatEntryMessage message) {
+        gameState.AddChatEntry(message.chatEntry, conn.identity.GetComponent<Player>());
     }
 }

@@ -34,6 +34,21 @@ public class ChatTests
     }
 
     [Fact]
+    public void ServerReceivesWhatMessagerSends() {
+        Program.Load(NetworkContext.Dev);
+        Program.Type("alice");
+        Player player = GameObject.FindObjectsOfType<Player>().Single();
+        User bob = new User { username = "bob" };
+
+        player.LoginUser(bob);
+        player.GetComponent<Messager>().SendUserLogin(bob, new ChatEntry("hello", bob));
+        Program.Frames();
+
+        Assert.Equal("bob", GameObject.FindObjectsOfType<UserListController>()[0].usernameList.Single().text);
+        Assert.Equal("<b>bob:</b> hello", GameObject.FindObjectsOfType<ChatViewController>().Single().text.text);
+    }
+
+    [Fact]
     public void EachContextGivesItsAddress() {
         NetworkSettings settings = new GameObject("NetworkSettings", typeof(NetworkSettings)).GetComponent<NetworkSettings>();
         settings.ip = "localhost";
