@@ -8,7 +8,7 @@ namespace Mirror
 {
     public interface NetworkMessage { }
 
-    public enum SceneOperation { Normal, LoadAdditive, UnloadAdditive }
+    public enum SceneOperation { Normal }
 
     public class SyncVarAttribute : Attribute { }
 
