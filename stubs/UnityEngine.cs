@@ -165,8 +165,8 @@ namespace UnityEngine
             }
         }
 
-        static List<Component> Active() {
-            return GameObject.scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList();
+        static Component[] Active() {
+            return Object.FindObjectsOfType<Component>();
         }
 
         // As in Unity, an exception in a callback is logged and the frame goes on.
