@@ -19,7 +19,7 @@ public class Messager : MonoBehaviour
         Debug.Log(string.Format("UserLogin sent: {0}", message)); 
     }
 
-    public void SendUserLogin(User u, ChatEntry  c) {
+    public void SendChatEntry(User u, ChatEntry  c) {
         ChatEntryMessage message = new ChatEntryMessage { user = u, chatEntry = c };
         NetworkClient.Send(message);
         Debug.Log(string.Format("Chat Message sent: {0}", message));

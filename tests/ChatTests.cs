@@ -41,7 +41,7 @@ public class ChatTests
         User bob = new User { username = "bob" };
 
         player.LoginUser(bob);
-        player.GetComponent<Messager>().SendUserLogin(bob, new ChatEntry("hello", bob));
+        player.GetComponent<Messager>().SendChatEntry(bob, new ChatEntry("hello", bob));
         Program.Frames();
 
         Assert.Equal("bob", GameObject.FindObjectsOfType<UserListController>()[0].usernameList.Single().text);
